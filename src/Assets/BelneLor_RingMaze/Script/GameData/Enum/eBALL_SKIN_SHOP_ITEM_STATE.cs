@@ -1,0 +1,6 @@
+public enum eBALL_SKIN_SHOP_ITEM_STATE
+{
+	NORMAL = 0,
+	EQUIP,
+	LOCK,
+}

@@ -1,0 +1,12 @@
+public enum eCOLOR_TYPE
+{
+	NONE		= -1,
+
+	COLOR_BLUE	= 0,
+	COLOR_GREEN = 1,
+	COLOR_RED	= 2,
+	COLOR_VIOLET	= 3,
+	COLOR_YELLOW	= 4,
+
+	MAX,
+}

@@ -1,0 +1,5 @@
+public enum eCOMMON_POPUP_BTN_TYPE
+{
+	ONE,
+	TWO,
+}

@@ -1,0 +1,5 @@
+public enum eCUSTOM_EVENT_SDK
+{
+    FACEBOOK,
+    TOAST,
+}

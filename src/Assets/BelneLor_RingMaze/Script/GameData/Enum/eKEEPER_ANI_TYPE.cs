@@ -1,0 +1,5 @@
+public enum eKEEPER_ANI_TYPE
+{
+	IDLE	= 0,
+	HIT		= 1,
+}

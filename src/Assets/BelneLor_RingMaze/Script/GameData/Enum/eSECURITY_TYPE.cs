@@ -1,0 +1,5 @@
+public enum eSECURITY_TYPE
+{
+    NONE,
+    AES_256,
+}

@@ -1,0 +1,6 @@
+public enum eUI_POPUP_TYPE
+{
+	NONE	= 0,
+	MAIN	= 1,
+	SUB		= 2,	
+}

@@ -1,0 +1,7 @@
+public class cUIManager_Intro : cUIManagerBase<cUIManager_Intro>
+{
+    protected override void Awake()
+    {
+        base.Awake();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Plugins.BelneLor.Scripts.Service
+{
+    internal class NativeService
+    {
+    }
+}

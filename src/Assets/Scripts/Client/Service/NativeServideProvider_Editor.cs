@@ -1,0 +1,6 @@
+namespace BelneLor
+{
+    public sealed class NativeService_Editor : AbstractNativeService
+    {
+    }
+}
