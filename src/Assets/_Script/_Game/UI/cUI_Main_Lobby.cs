@@ -127,7 +127,7 @@ public class cUI_Main_Lobby : cMonoBehaviourBase
         long curTime = System.DateTime.Now.ToBinary();
 
         cUserInfoData.SetRewardTimeBinary(curTime);
-        cSingleton<cSaveDataManager>.Instance.SaveData(cSaveDataKey.REWARD_TIME, curTime.ToString());
+        cSingleton<cSaveDataManager>.Instance.SaveData(cSaveDataKey.REWARD_TIME, curTime.ToString(), eSECURITY_TYPE.NONE);
 
         int rewardValue = cExcelDataManager.GameLevelData.rewardBoxValue;
 

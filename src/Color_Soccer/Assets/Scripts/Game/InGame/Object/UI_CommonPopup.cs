@@ -25,7 +25,7 @@ public class cUI_CommonPopup : cUIBase
 
     public void InitPopup(eCOMMON_POPUP_BTN_TYPE inBtnType, string inDescription, System.Action inBtn_1_Callback = null, System.Action inBtn_2_Callback = null)
     {
-        if (inBtnType == eCOMMON_POPUP_BTN_TYPE.OK)
+        if (inBtnType == eCOMMON_POPUP_BTN_TYPE.ONE)
         {
             _okBtnObject.SetActive(true);
             _yesBtnObject.SetActive(false);
