@@ -174,6 +174,9 @@ public class cUIManagerBase<T> : cMonoSingleton<T> where T : cUIManagerBase<T>
     /// <returns>서브팝업이 아직 남아있다면 true, 다닫혔다면 false</returns>
     public bool CloseSubPopup()
     {
+        if (_subPopupStack.Count == 0)
+            return false;
+
         var uiKey = _subPopupStack.Pop();
 
         CloseUI(uiKey);

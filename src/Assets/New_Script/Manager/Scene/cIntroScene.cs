@@ -18,7 +18,8 @@ public class cIntroScene : cSceneBase
         cSingleton<cCustomEventManager>.Instance.Initialize();
         cSingleton<cCustomEventManager>.Instance.GamePlay_AppStart();
 
-        cMonoSingleton<cSceneManager>.Instance.ChangeScene(eSceneID.GameScene, LoadSceneMode.Single);
+        cUI_Logo logo = cMonoSingleton<cUIManager_Intro>.Instance.OpenUI<cUI_Logo>(eUIKey.LOGO);
+        logo.SetCompleteCallback(() => cMonoSingleton<cSceneManager>.Instance.ChangeScene(eSceneID.GameScene, LoadSceneMode.Single));
     }
 
     private void OnApplicationPause(bool inIsPause)

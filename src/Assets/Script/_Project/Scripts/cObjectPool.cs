@@ -308,6 +308,12 @@ public class cObjectPoolManager : cSingleton<cObjectPoolManager>
 
         inObj.OnDisable();
         cObjectPool<cObjectPoolBase> pool = null;
+        string fileName = inObj.GetType().Name;
+        if (_poolDic.TryGetValue(fileName, out pool) == false)
+        {
+            pool = new cObjectPool<cObjectPoolBase>();
+            _poolDic.Add(fileName, pool);
+        }
         pool.Push(inObj);
     }
 

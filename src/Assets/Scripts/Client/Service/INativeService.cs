@@ -9,6 +9,8 @@ namespace BelneLor
     {
         void Initialize();
 
+        void OnEvent(string msg);
+
         bool IsInitialized();
 
         void LocalPush(LocalPushRequest request);

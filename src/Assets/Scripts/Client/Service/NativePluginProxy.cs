@@ -52,6 +52,11 @@ namespace BelneLor
             NativeService.Initialize();
         }
 
+        void OnEvent(string msg)
+        {
+            NativeService.OnEvent(msg);
+        }
+
         public bool IsInitialized()
         {
             return NativeService.IsInitialized();

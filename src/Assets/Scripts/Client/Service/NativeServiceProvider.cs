@@ -42,6 +42,10 @@ namespace BelneLor
             initialized = false;
         }
 
+        public virtual void OnEvent(string msg)
+        {
+        }
+
         public virtual void LocalPush(LocalPushRequest request)
         {
         }

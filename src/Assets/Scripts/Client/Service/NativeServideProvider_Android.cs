@@ -20,7 +20,7 @@ namespace BelneLor
 
         private StringBuilder responseMessage = new StringBuilder(2048);
 
-        private void OnEvent(string msg)
+        public override void OnEvent(string msg)
         {
             if (responseMessage.Length == 0)
             {

@@ -230,7 +230,7 @@ public class cSaveDataManager : cSingleton<cSaveDataManager>
 
         if (inSecurityType == eSECURITY_TYPE.AES_256)
         {
-            value = Security.cAES.AESDecrypt256(inValue, string.Empty);
+            value = Security.cAES.AESDecrypt256(inValue, "YOUR_32_BYTE_AES_KEY_PLACEHOLDER");
         }
 
         return value;

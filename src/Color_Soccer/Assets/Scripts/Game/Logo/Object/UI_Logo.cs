@@ -24,6 +24,8 @@ public class cUI_Logo : cUIBase
     public override void OnInit()
     {
         base.OnInit();
+
+        StartCoroutine(LogoStart());
     }
 
     private IEnumerator LogoStart()
