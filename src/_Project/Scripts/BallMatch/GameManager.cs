@@ -87,7 +87,7 @@ public class cGameManager : cSingleton<cGameManager>
         eDIRECTION_TYPE dirType = eDIRECTION_TYPE.NONE;
         if(angle > -135f && angle < -45f){
             dirType = eDIRECTION_TYPE.DOWN;
-        }else if(angle > -45f && angle < 45f){
+        }else if(angle >= -45f && angle <= 45f){
             dirType = eDIRECTION_TYPE.RIGHT;
         }else if(angle > 45f && angle < 135f){
             dirType = eDIRECTION_TYPE.UP;
