@@ -1,26 +1,7 @@
-using UnityEngine;
-
-
 /// <summary>
-/// Keeper hit effect: played at a keeper that is hit and lives (prefab "Effect/KeeperHitEffect")
+/// Keeper hit effect: played at a keeper that is hit and lives (prefab "Effect/KeeperHitEffect"),
+/// its goal post tinted with the keeper's colour as cGoalEffect's is
 /// </summary>
-public class cKeeperHitEffect : cEffectBase
+public class cKeeperHitEffect : cGoalEffect
 {
-    [Space(5f)]
-    [Header("--- Property ---")]
-    // [variable]: goal post sprite, tinted with the keeper's colour
-    [SerializeField] private SpriteRenderer _goalPostSprite = null;
-
-
-    /// <summary>
-    /// Tints the goal post with the keeper's colour
-    /// </summary>
-    /// <param name="inColorType">keeper's colour type</param>
-    public void SetGoalPostColor(eCOLOR_TYPE inColorType)
-    {
-        if (_goalPostSprite == null) { return; }
-
-
-        _goalPostSprite.color = cMonoSingleton<cKeeperManager>.Instance.GetKeeperColorTypeToColor(inColorType);
-    }
 }
