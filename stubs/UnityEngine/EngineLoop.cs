@@ -378,8 +378,12 @@ namespace UnityEngine
         /// <summary> Destroys every object and starts time, input and saved data afresh (for a new run in the same process). </summary>
         public static void Reset()
         {
-            foreach (var go in _objects.ToArray())
-                DestroyNow(go);
+            // OnDestroy may make a singleton's object again: destroy until none is left
+            for (int i = 0; i < 10 && _objects.Count > 0; i++)
+            {
+                foreach (var go in _objects.ToArray())
+                    DestroyNow(go);
+            }
             _objects.Clear();
             _components.Clear();
             _coroutines.Clear();
@@ -387,6 +391,7 @@ namespace UnityEngine
             _sceneToLoad = null;
             _loading = null;
             QuitRequested = false;
+            SceneManager.SetActiveScene(null);
             Errors.Clear();
             Time.Reset();
             Input.EndFrame();

@@ -14,12 +14,7 @@ namespace UnityPlayer
     {
         public static int Main()
         {
-            cSceneBuilder.Start();
-            // IntroScene's work: run until it has handed on to the next scene, and a second more
-            for (int i = 0; i < 60 * 20 && SceneManager.GetActiveScene().name != "GameScene"; i++)
-                EngineLoop.Frame();
-            Frames(60);
-
+            Start();
             while (!EngineLoop.QuitRequested)
             {
                 Console.Write("> ");
@@ -39,6 +34,15 @@ namespace UnityPlayer
                 }
             }
             return 0;
+        }
+
+        /// <summary> Starts the game and runs IntroScene's work: until it has handed on to GameScene, and a second more. </summary>
+        public static void Start()
+        {
+            cSceneBuilder.Start();
+            for (int i = 0; i < 60 * 20 && SceneManager.GetActiveScene().name != "GameScene"; i++)
+                EngineLoop.Frame();
+            Frames(60);
         }
 
         public static void Frames(int inCount)
