@@ -28,9 +28,10 @@ namespace UnityPlayer
                 {
                     Run(line.Trim());
                 }
-                catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidOperationException || e is IndexOutOfRangeException)
+                catch (Exception e)
                 {
-                    Console.WriteLine("error: " + e.Message);
+                    // as Unity logs a failing handler and goes on
+                    Console.WriteLine("error: " + (e.InnerException ?? e).Message);
                 }
             }
             return 0;
