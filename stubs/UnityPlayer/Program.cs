@@ -149,6 +149,6 @@ namespace UnityPlayer
                 ShowWidgets(child, inPath + "/" + child.name, outText);
         }
 
-        private static string Colour(Color inColor) => "#" + string.Concat(new[] { inColor.r, inColor.g, inColor.b, inColor.a }.Select(c => Math.Clamp((int)Math.Round(c * 255), 0, 255).ToString("X2")));
+        private static string Colour(Color inColor) => "#" + ColorUtility.ToHtmlStringRGBA(inColor);
     }
 }
