@@ -3,14 +3,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The base of the drawn widgets: colour, alpha, size and depth.
+/// The base of the drawn widgets: colour, alpha and size.
 /// </summary>
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public float alpha
     {

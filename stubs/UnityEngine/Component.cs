@@ -48,8 +48,6 @@ namespace UnityEngine
                 EngineLoop.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled => _enabled && _gameObject != null && _gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -64,7 +62,5 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator inRoutine) => EngineLoop.StopCoroutines(this, inRoutine);
 
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, null);
-
-        public static void print(object inMessage) => Debug.Log(inMessage);
     }
 }

@@ -21,9 +21,6 @@ namespace UnityEngine
         /// <summary> Set by Application.Quit. </summary>
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary> Exceptions thrown by the game's messages and coroutines (Unity logs them and goes on). </summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
-
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<Component> _components = new List<Component>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
@@ -78,11 +75,8 @@ namespace UnityEngine
             }
         }
 
-        private static void Report(Exception inException)
-        {
-            Errors.Add(inException);
-            Console.Error.WriteLine(inException);
-        }
+        /// <summary> An exception thrown by the game's messages and coroutines: Unity logs it and goes on. </summary>
+        private static void Report(Exception inException) => Console.Error.WriteLine(inException);
 
         /// <summary> Sends a message to every active, enabled component (e.g. OnApplicationPause). </summary>
         public static void Broadcast(string inName, params object[] inArgs)
@@ -102,9 +96,9 @@ namespace UnityEngine
         #region Activation
 
         /// <summary> Objects made between BeginLoad and EndLoad wake only at EndLoad, as a scene's do once its fields are set. </summary>
-        public static void BeginLoad() => _loading = new List<Component>();
+        private static void BeginLoad() => _loading = new List<Component>();
 
-        public static void EndLoad()
+        private static void EndLoad()
         {
             var loaded = _loading;
             _loading = null;
@@ -392,7 +386,6 @@ namespace UnityEngine
             _loading = null;
             QuitRequested = false;
             SceneManager.SetActiveScene(null);
-            Errors.Clear();
             Time.Reset();
             Input.EndFrame();
             Input.SetTouches();

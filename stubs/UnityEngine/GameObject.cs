@@ -97,7 +97,5 @@ namespace UnityEngine
 
         /// <summary> Finds an active scene object by name. </summary>
         public static GameObject Find(string inName) => EngineLoop.LiveObjects().FirstOrDefault(go => go.name == inName && go.activeInHierarchy);
-
-        public bool CompareTag(string inTag) => tag == inTag;
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public static int touchCount => _touches.Length;
         public static Vector3 mousePosition => Vector3.zero;
 
-        public static Touch GetTouch(int inIndex) => _touches[inIndex];
         public static bool GetKeyDown(KeyCode inKey) => _keyDown == inKey && inKey != KeyCode.None;
         public static bool GetMouseButtonDown(int inButton) => false;
         public static bool GetMouseButton(int inButton) => false;

@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public static void DestroyObject(Object inObject, float inDelay = 0.0f) => EngineLoop.Destroy(inObject);
 
-        public static void DestroyImmediate(Object inObject) => EngineLoop.DestroyNow(inObject);
-
         public static void DontDestroyOnLoad(Object inTarget)
         {
             var go = inTarget as GameObject ?? (inTarget as Component)?.gameObject;

@@ -27,15 +27,11 @@ namespace UnityEngine
         internal static void Reload() => _values = null;
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0.0f) => Values.TryGetValue(key, out var v) && v is double d ? (float)d : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 
         public static void SetInt(string key, int value) => Values[key] = (long)value;
-        public static void SetFloat(string key, float value) => Values[key] = (double)value;
         public static void SetString(string key, string value) => Values[key] = value;
 
         public static void Save()

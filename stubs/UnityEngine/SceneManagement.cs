@@ -8,8 +8,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded { get; internal set; }
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -18,7 +16,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => EngineLoop.LoadScene(sceneName, mode);
 
-        public static Scene GetActiveScene() => new Scene { name = _activeScene, isLoaded = _activeScene != null };
+        public static Scene GetActiveScene() => new Scene { name = _activeScene };
 
         public static Scene GetSceneByName(string name) => name == _activeScene ? GetActiveScene() : default;
 

@@ -61,8 +61,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-
         public void SetPositionAndRotation(Vector3 inPosition, Quaternion inRotation)
         {
             position = inPosition;
