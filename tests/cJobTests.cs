@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 /// <summary> One test a job of the game, played as the player plays it. </summary>
 public class cJobTests
 {
-    private static readonly string[] DRAGS = { "drag 360 640 360 900", "drag 360 640 360 400", "drag 360 640 100 640", "drag 360 640 620 640" };
+    internal static readonly string[] DRAGS = { "drag 360 640 360 900", "drag 360 640 360 400", "drag 360 640 100 640", "drag 360 640 620 640" };
 
     private static float TimeLeft() => Object.FindObjectOfType<UIProgressBar>().value;
 

@@ -113,6 +113,23 @@ public class cRuleTests
         Assert.Equal(eDIRECTION_TYPE.RIGHT, ShotDirection(100f, -100f));
     }
 
+    /// <summary>
+    /// Quick shots: a wave is cleared while another of its keepers is still being created. That
+    /// goal is freed too, so each new wave finds free goals for its keepers and the game goes on.
+    /// </summary>
+    [Fact]
+    public void Clear_AKeeperStillBeingCreatedLeavesItsGoalFree()
+    {
+        using var game = StartPlaying();
+        var keepers = cKeeperManager.Instance.GetKeeperList();
+        while (cInGameInfoData.GetGameWave() < 14) // three keepers a wave from wave 13
+        {
+            var colour = cBallManager.Instance.GetCurBall().GetColorType();
+            game.Run(cJobTests.DRAGS[keepers.FindIndex(k => k.GetCurStateKey() != eKEEPER_STATE.NONE && k.GetKeeperColorType() == colour)], "frames 30");
+            Assert.Equal(cInGameInfoData.GetKeeperCreateCount(), keepers.Count(k => k.GetCurStateKey() != eKEEPER_STATE.NONE));
+        }
+    }
+
     /// <summary> comboStartRate 50: a goal is a combo while at least half the time (5 of 10 s) is left. </summary>
     [Fact]
     public void Combo_OnlyWhileTheClockIsBetweenComboStartRateAndFull()

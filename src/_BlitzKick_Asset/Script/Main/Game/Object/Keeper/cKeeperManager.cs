@@ -104,7 +104,8 @@ public class cKeeperManager : cMonoSingleton<cKeeperManager>
                 continue;
             }
 
-            if (_keeperList[i].GetCurStateKey() != eKEEPER_STATE.IDLE)
+            if (_keeperList[i].GetCurStateKey() != eKEEPER_STATE.IDLE &&
+                _keeperList[i].GetCurStateKey() != eKEEPER_STATE.CREATE)
             {
                 continue;
             }
