@@ -12,19 +12,19 @@ using Object = UnityEngine.Object;
 /// <summary> One test a job of the game, played as the player plays it. </summary>
 public class cJobTests
 {
-    internal static readonly string[] DRAGS = { "drag 360 640 360 900", "drag 360 640 360 400", "drag 360 640 100 640", "drag 360 640 620 640" };
+    private static readonly string[] DRAGS = { "drag 360 640 360 900", "drag 360 640 360 400", "drag 360 640 100 640", "drag 360 640 620 640" };
 
     private static float TimeLeft() => Object.FindObjectOfType<UIProgressBar>().value;
 
     private static T Active<T>() where T : Object => Object.FindObjectOfType<T>();
 
-    /// <summary> Swipes at the keeper that has the ball's colour (the list's index is the direction). </summary>
-    private static void ShootRightColour(cGame inGame)
+    /// <summary> Swipes at the keeper that has the ball's colour (the list's index is the direction), then waits. </summary>
+    internal static void ShootRightColour(cGame inGame, string inThen = "wait 0.7")
     {
         var keepers = cKeeperManager.Instance.GetKeeperList();
         var colour = cBallManager.Instance.GetCurBall().GetColorType();
         int index = keepers.FindIndex(k => k.GetCurStateKey() != eKEEPER_STATE.NONE && k.GetKeeperColorType() == colour);
-        inGame.Run(DRAGS[index], "wait 0.7");
+        inGame.Run(DRAGS[index], inThen);
     }
 
     private static cGame StartPlaying()

@@ -124,8 +124,7 @@ public class cRuleTests
         var keepers = cKeeperManager.Instance.GetKeeperList();
         while (cInGameInfoData.GetGameWave() < 14) // three keepers a wave from wave 13
         {
-            var colour = cBallManager.Instance.GetCurBall().GetColorType();
-            game.Run(cJobTests.DRAGS[keepers.FindIndex(k => k.GetCurStateKey() != eKEEPER_STATE.NONE && k.GetKeeperColorType() == colour)], "frames 30");
+            cJobTests.ShootRightColour(game, "frames 30");
             Assert.Equal(cInGameInfoData.GetKeeperCreateCount(), keepers.Count(k => k.GetCurStateKey() != eKEEPER_STATE.NONE));
         }
     }
