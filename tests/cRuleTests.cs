@@ -72,11 +72,18 @@ public class cRuleTests
     }
 
     [Fact]
-    public void ObjectPool_APushedPlainObjectIsPoppedAgain()
+    public void ObjectPool_AnEmptyPoolMakesThePoppedTypeAndAPushedObjectIsPoppedAgain()
     {
-        var pooled = new cPooled();
+        var pooled = cObjectPoolManager.Instance.Pop<cPooled>("Pool/cPooled");
+        Assert.NotNull(pooled);
         cObjectPoolManager.Instance.Push(pooled);
         Assert.Same(pooled, cObjectPoolManager.Instance.Pop<cPooled>("Pool/cPooled"));
+
+        // an effect instantiated from its prefab is named "GoalEffect(Clone)"
+        using var game = new cGame();
+        var effect = cEffectManager.Instance.CreateEffect<cGoalEffect>("GoalEffect");
+        cEffectManager.Instance.RemoveEffect(effect);
+        Assert.Same(effect, cEffectManager.Instance.CreateEffect<cGoalEffect>("GoalEffect"));
     }
 
     [Fact]

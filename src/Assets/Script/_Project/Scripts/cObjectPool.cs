@@ -116,7 +116,7 @@ public class cGameObjectPoolManager : cSingleton<cGameObjectPoolManager>
             return;
         }
 
-        string fileName = inGameObj.name;
+        string fileName = inGameObj.name.Replace("(Clone)", string.Empty);
         cGameObjectPool<cMonoBehaviourBase> pool = null;
         if (_poolDic.TryGetValue(fileName, out pool) == false)
         {
@@ -281,7 +281,7 @@ public class cObjectPoolManager : cSingleton<cObjectPoolManager>
         }
     }
 
-    public T Pop<T>(string inPath) where T : cObjectPoolBase
+    public T Pop<T>(string inPath) where T : cObjectPoolBase, new()
     {
         T controller = null;
 
@@ -294,6 +294,10 @@ public class cObjectPoolManager : cSingleton<cObjectPoolManager>
             _poolDic.Add(fileName, pool);
         }
 
+        if (pool.GetCount() == 0)
+        {
+            pool.Push(new T());
+        }
         controller = pool.Pop() as T;
 
         return controller;

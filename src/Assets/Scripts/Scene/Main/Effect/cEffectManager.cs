@@ -40,15 +40,7 @@ public class cEffectManager : cSingleton<cEffectManager>
         _stringBuilder.Append(EFFECT_PATH);
         _stringBuilder.Append(inEffectName);
 
-        T effect = cSingleton<cGameObjectPoolManager>.Instance.Pop<T>(_stringBuilder.ToString());
-
-        if (effect == null) { return null; }
-
-
-        // The pool pushes an object back under its name: keep the prefab's file name (not "(Clone)")
-        effect.gameObject.name = inEffectName;
-
-        return effect;
+        return cSingleton<cGameObjectPoolManager>.Instance.Pop<T>(_stringBuilder.ToString());
     }
 
 
