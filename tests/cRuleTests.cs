@@ -150,7 +150,7 @@ public class cRuleTests
         Assert.False(manager.IsCombo());
     }
 
-    /// <summary> Each second costs 1 + wave^2 * 0.01 s of the 10 s clock, at most timerApplyLimit 1.5 s. </summary>
+    /// <summary> Each second costs 1 + wave^2 * 0.01 s of the 10 s clock, at most timerApplyLimit 1.5 s, times the game time scale. </summary>
     [Fact]
     public void Clock_RunsFasterEachWaveUpToTheLimit()
     {
@@ -164,6 +164,10 @@ public class cRuleTests
             game.Run("wait 4");
             Assert.Equal(1f - 4f * rate / 10f, bar.value, 0.001f);
         }
+        cTime.GameTime.SetTimeScale(0.5f);
+        cGameManager.Instance.IncreaseGamePlayTime(100f);
+        game.Run("wait 4");
+        Assert.Equal(1f - 4f * 1.5f * 0.5f / 10f, bar.value, 0.001f);
     }
 
     [Fact]

@@ -5,8 +5,8 @@ public static class cTime
     private static sTimeInfo _gameTimeInfo;
     private static sTimeInfo _uiTimeInfo;
 
-    public static sTimeInfo GameTime { get { return _gameTimeInfo; } }
-    public static sTimeInfo UITime { get { return _uiTimeInfo; } }
+    public static ref sTimeInfo GameTime { get { return ref _gameTimeInfo; } }
+    public static ref sTimeInfo UITime { get { return ref _uiTimeInfo; } }
 
     public static void Initialize()
     {
