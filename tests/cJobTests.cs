@@ -270,5 +270,15 @@ public class cJobTests
         NativePluginProxy.Instance.GrantRuntimePermissions(new List<Constants.Android.Permission> { Constants.Android.Permission.CAMERA }, new BelneLor.EventHandler(r => answer = r));
         Assert.Equal(Constants.ResponseCode.SUCCESS, answer.responseCode);
         Assert.Equal("KR", NativePluginProxy.Instance.GetCountryCode());
+
+        // two requests before the first answer: each answer reaches its own handler
+        var register = typeof(AbstractNativeService).GetMethod("RegisterCallback", BindingFlags.Instance | BindingFlags.NonPublic);
+        ResponseBase first = null, second = null;
+        string firstKey = (string)register.Invoke(android, new object[] { new BelneLor.EventHandler(r => first = r) });
+        register.Invoke(android, new object[] { new BelneLor.EventHandler(r => second = r) });
+        string body = "{\"responseCode\":0}";
+        android.OnEvent("onGrantPermissions:" + firstKey + ":" + body.Length + ":" + body);
+        Assert.NotNull(first);
+        Assert.Null(second);
     }
 }

@@ -22,7 +22,7 @@ namespace BelneLor
 
         protected string RegisterCallback(EventHandler callback)
         {
-            string key = callback.ToString();
+            string key = Guid.NewGuid().ToString();
             handlerMap[key] = callback;
             return key;
         }
