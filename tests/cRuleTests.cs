@@ -12,7 +12,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary> The rules, branches and error paths the jobs rest on. </summary>
+/// <summary> The rules, branches and error paths that play rests on. </summary>
 public class cRuleTests
 {
     private class cPooled : cObjectPoolBase { }
@@ -131,7 +131,7 @@ public class cRuleTests
         var keepers = cKeeperManager.Instance.GetKeeperList();
         while (cInGameInfoData.GetGameWave() < 14) // three keepers a wave from wave 13
         {
-            cJobTests.ShootRightColour(game, "frames 30");
+            cPlayTests.ShootRightColour(game, "frames 30");
             Assert.Equal(cInGameInfoData.GetKeeperCreateCount(), keepers.Count(k => k.GetCurStateKey() != eKEEPER_STATE.NONE));
         }
     }

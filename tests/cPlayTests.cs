@@ -9,8 +9,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary> One test a job of the game, played as the player plays it. </summary>
-public class cJobTests
+/// <summary> One test for each part of the game, played as the player plays it. </summary>
+public class cPlayTests
 {
     private static readonly string[] DRAGS = { "drag 360 640 360 900", "drag 360 640 360 400", "drag 360 640 100 640", "drag 360 640 620 640" };
 
