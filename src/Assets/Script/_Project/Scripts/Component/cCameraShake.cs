@@ -38,9 +38,7 @@ public class cCameraShake : cMonoBehaviourBase
 
     private float GetDeltaTime()
     {
-        float fDeltaTime = 0.0f;
-        fDeltaTime = Time.deltaTime;
-        return fDeltaTime;
+        return Time.deltaTime;
     }
 
     private void UpdateShakePosition()
