@@ -77,7 +77,7 @@ public static class cResourceManager
             return default(T);
         }
 
-        GameObject newObj = UnityEngine.Object.Instantiate(obj) as GameObject;
+        GameObject newObj = UnityEngine.Object.Instantiate(obj);
         if (newObj == null)
         {
             return default(T);
@@ -102,7 +102,7 @@ public static class cResourceManager
             return null;
         }
 
-        GameObject newObj = UnityEngine.Object.Instantiate(obj) as GameObject;
+        GameObject newObj = UnityEngine.Object.Instantiate(obj);
 
         return newObj;
     }
