@@ -64,7 +64,7 @@ public class cUI_BallSkinShop : cUIBase
             return;
         }
 
-        GameObject objBallSkinShopItem = GameObject.Instantiate(_ballSkinShopItem) as GameObject;
+        GameObject objBallSkinShopItem = GameObject.Instantiate(_ballSkinShopItem);
         if (objBallSkinShopItem == null)
         {
             return;

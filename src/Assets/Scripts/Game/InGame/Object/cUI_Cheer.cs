@@ -44,7 +44,7 @@ public class cUI_Cheer : cUIBase
             return;
         }
 
-        GameObject objCheerItem = GameObject.Instantiate(_cheerItem) as GameObject;
+        GameObject objCheerItem = GameObject.Instantiate(_cheerItem);
         if (objCheerItem == null)
         {
             return;

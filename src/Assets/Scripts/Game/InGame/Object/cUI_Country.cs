@@ -48,7 +48,7 @@ public class cUI_Country : cUIBase
             return;
         }
 
-        GameObject objCountryItem = GameObject.Instantiate(_countryItem) as GameObject;
+        GameObject objCountryItem = GameObject.Instantiate(_countryItem);
         if (objCountryItem == null)
         {
             return;
