@@ -22,7 +22,7 @@ public class cUI_Main_Result : cMonoBehaviourBase
 
         this.SetResultScoreText(score);
 
-        int gold = (int)Mathf.Floor((float)(score / 10));
+        int gold = (int)Mathf.Floor(score / 10);
         cSingleton<cGameManager>.Instance.AddGold(gold);
         this.SetEarnedText(gold);
 
