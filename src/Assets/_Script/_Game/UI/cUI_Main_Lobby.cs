@@ -47,9 +47,7 @@ public class cUI_Main_Lobby : cMonoBehaviourBase
 
         TimeSpan spanTime = curTime - lastRewardTime;
 
-        float remainRewardTime = cExcelDataManager.GameLevelData.rewardBoxCooldownSec;
-
-        _remainRewardTime = remainRewardTime - (float)spanTime.TotalSeconds;
+        _remainRewardTime = cExcelDataManager.GameLevelData.rewardBoxCooldownSec - (float)spanTime.TotalSeconds;
 
         _rewardFinishGameObject.SetActive(false);
         _rewardWaitGameObject.SetActive(true);
