@@ -72,12 +72,12 @@ public class cUI_Main_Result : cMonoBehaviourBase
 
         _resultEarnedLabel.AssumeNaturalSize();
 
-        float totalWidth = _resultEarnedLabel.width * 0.5f + _resultEarnedSprite.width * 0.5f + 4.0f;
+        float gap = _resultEarnedLabel.width * 0.5f + _resultEarnedSprite.width * 0.5f + 4.0f;
         
-        _resultEarnedSprite.transform.localPosition = new Vector3(-totalWidth, _resultEarnedSprite.transform.localPosition.y, 0.0f);
+        _resultEarnedSprite.transform.localPosition = new Vector3(-gap, _resultEarnedSprite.transform.localPosition.y, 0.0f);
 
-        float halfLabelWidth = totalWidth * 0.5f;
-        _resultEarnedLabel.transform.localPosition = new Vector3(halfLabelWidth, _resultEarnedLabel.transform.localPosition.y, 0.0f);
+        float halfGap = gap * 0.5f;
+        _resultEarnedLabel.transform.localPosition = new Vector3(halfGap, _resultEarnedLabel.transform.localPosition.y, 0.0f);
     }
 
     public void Click_Home()
