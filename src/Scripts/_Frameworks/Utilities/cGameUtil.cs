@@ -91,15 +91,15 @@ public static class cGameUtil
     /// 초로 들어온 시간을 00:00:00 형태로 바꿔주어 구해주는 함수(단위 시간이 최대 1시간 이상일 때)
     /// </summary>
     /// <param name="timeSecond">초 단위</param>
-    /// <param name="ourEndStr">시간단위 글자 이후 문자열</param>
+    /// <param name="hourEndStr">시간단위 글자 이후 문자열</param>
     /// <param name="minuteEndStr">분단위 글자 이후 문자열</param>
     /// <param name="secondEndStr">초단위 글자 이후 문자열</param>
     /// <param name="outTimeStr">나온 문자열</param>
-    public static void GetTimeToString_oms(int timeSecond, string ourEndStr, string minuteEndStr, string secondEndStr, ref string outTimeStr)
+    public static void GetTimeToString_oms(int timeSecond, string hourEndStr, string minuteEndStr, string secondEndStr, ref string outTimeStr)
     {
-        int ourTime = timeSecond / 60 / 60;
-        string ourTimeStr = string.Empty;
-        GetTimeToString(ourTime, ref ourTimeStr);
+        int hourTime = timeSecond / 60 / 60;
+        string hourTimeStr = string.Empty;
+        GetTimeToString(hourTime, ref hourTimeStr);
 
         int minuteTime = timeSecond / 60 % 60;
         string minuteTimeStr = string.Empty;
@@ -110,8 +110,8 @@ public static class cGameUtil
         GetTimeToString(secondTime, ref secondTimeStr);
 
         _stringBuilder.Length = 0;
-        _stringBuilder.Append(ourTimeStr);
-        _stringBuilder.Append(ourEndStr);
+        _stringBuilder.Append(hourTimeStr);
+        _stringBuilder.Append(hourEndStr);
         _stringBuilder.Append(minuteTimeStr);
         _stringBuilder.Append(minuteEndStr);
         _stringBuilder.Append(secondTimeStr);
