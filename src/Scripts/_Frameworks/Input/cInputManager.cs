@@ -90,7 +90,7 @@ public class cInputManager : cSingleton<cInputManager>
         }
         else if (Input.touchCount > 1)
         {
-            UpdateTouch_TowTouch();
+            UpdateTouch_TwoTouch();
         }
     }
 
@@ -143,7 +143,7 @@ public class cInputManager : cSingleton<cInputManager>
     /// <summary>
     /// 두개 손가락 터치 업데이트 함수
     /// </summary>
-    private void UpdateTouch_TowTouch()
+    private void UpdateTouch_TwoTouch()
     {
         var leftFinger = Input.touches[0];
         var rightFinger = Input.touches[1];
