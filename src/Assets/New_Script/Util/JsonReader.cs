@@ -13,13 +13,13 @@ public class JsonReader
 		if (string.IsNullOrEmpty(filePath)) return;
 		if (tableList == null) return;
 
-		var playDataJsonString = Resources.Load(filePath) as TextAsset;
-		string decrypt = cAES.AESDecrypt256(playDataJsonString.text, "AES_256_KEY_PLACEHOLDER_32_CHARS");
+		var tableAsset = Resources.Load(filePath) as TextAsset;
+		string decrypt = cAES.AESDecrypt256(tableAsset.text, "AES_256_KEY_PLACEHOLDER_32_CHARS");
 		JsonData jData = JsonMapper.ToObject(decrypt);
-		JsonData jData2 = jData[0];
-		for (int i = 0; i < jData2.Count; ++i)
+		JsonData jRows = jData[0];
+		for (int i = 0; i < jRows.Count; ++i)
 		{
-			tableList.Add(JsonMapper.ToObject<T>(jData2[i].ToJson()));
+			tableList.Add(JsonMapper.ToObject<T>(jRows[i].ToJson()));
 		}
 	}
 	
@@ -28,10 +28,10 @@ public class JsonReader
 		if (string.IsNullOrEmpty(filePath)) return;
 		if (excelData == null) return;
 
-		var playDataJsonString = Resources.Load(filePath) as TextAsset;
-		string decrypt = cAES.AESDecrypt256(playDataJsonString.text, "AES_256_KEY_PLACEHOLDER_32_CHARS");
+		var tableAsset = Resources.Load(filePath) as TextAsset;
+		string decrypt = cAES.AESDecrypt256(tableAsset.text, "AES_256_KEY_PLACEHOLDER_32_CHARS");
 		JsonData jData = JsonMapper.ToObject(decrypt);
-		JsonData jData2 = jData[0];
-		excelData = JsonMapper.ToObject<T>(jData2[0].ToJson());
+		JsonData jRows = jData[0];
+		excelData = JsonMapper.ToObject<T>(jRows[0].ToJson());
 	}
 }
