@@ -86,11 +86,11 @@ public static class cUnityUtil
 		return new Color(r / 255.0f, g / 255.0f, b / 255.0f, a / 255.0f);
 	}
 	
-	private static Vector3 SetScreenTo3D (Camera camera, float x2, float y2, float z)
+	private static Vector3 SetScreenTo3D (Camera camera, float x, float y, float z)
 	{
 		if (camera == null) return Vector3.zero;
 
-		return camera.ScreenToWorldPoint (new Vector3 (x2, y2, z));
+		return camera.ScreenToWorldPoint (new Vector3 (x, y, z));
 	}
 
 	public static Rect GetBound3D (Camera camera, float z)
