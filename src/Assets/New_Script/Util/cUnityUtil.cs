@@ -159,11 +159,11 @@ public static class cUnityUtil
 		Texture2D newTex = new Texture2D(inTargetWidth, inTargetHeight, inTexture.format, true);
 		Color[] colors = newTex.GetPixels(0);
 
-		float incX = 1.0f / (float)inTargetWidth;
-		float incY = 1.0f / (float)inTargetHeight;
+		float incX = 1.0f / inTargetWidth;
+		float incY = 1.0f / inTargetHeight;
 		for (int i = 0; i < colors.Length; ++i)
 		{
-			colors[i] = inTexture.GetPixelBilinear(incX * ((float)i % inTargetWidth), incY * Mathf.Floor((float)(i / inTargetWidth)));
+			colors[i] = inTexture.GetPixelBilinear(incX * ((float)i % inTargetWidth), incY * Mathf.Floor(i / inTargetWidth));
 		}
 
 		newTex.SetPixels(colors, 0);
