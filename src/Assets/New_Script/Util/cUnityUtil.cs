@@ -102,15 +102,13 @@ public static class cUnityUtil
 
 	public static Vector3 FullSizeSprite (Vector3 scale, SpriteRenderer render, Rect bound)
 	{
-		Vector3 imgScale = Vector3.zero;
 		float x;
 		float y;
 		float z;
 		x = scale.x * (bound.size.x / render.bounds.size.x);
 		y = scale.y * (bound.size.y / render.bounds.size.y);
 		z = 1.0f;
-		imgScale = new Vector3 (x, y, z);
-		return imgScale;
+		return new Vector3 (x, y, z);
 	}
 	
 	public static Texture2D MergeTextures(Texture2D inMainTexture, Texture2D inSubTexture, int inSubTextureStartPosX, int inSubTextureStartPosY)

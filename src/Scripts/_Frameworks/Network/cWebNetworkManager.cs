@@ -62,8 +62,7 @@ public class cWebNetworkManager : cMonoSingleton<cWebNetworkManager>
 
     public T GetData<T>(string inResData)
     {
-        T resData = JsonUtility.FromJson<T>(inResData);
-        return resData;
+        return JsonUtility.FromJson<T>(inResData);
     }
 
     /// <summary>

@@ -33,8 +33,7 @@ public static class cGameUtil
 
     public static Vector3 GetRandomPositionXZ(Vector3 targetPosition, float radius)
     {
-        Vector3 randomPosition = GetRandomPositionXZ(targetPosition, radius, radius);
-        return randomPosition;
+        return GetRandomPositionXZ(targetPosition, radius, radius);
     }
 
     public static Vector3 GetRandomPositionXY(Vector3 targetPosition, float radiusX, float radiusY)
@@ -50,8 +49,7 @@ public static class cGameUtil
 
     public static Vector3 GetRandomPositionXY(Vector3 targetPosition, float radius)
     {
-        Vector3 randomPosition = GetRandomPositionXY(targetPosition, radius, radius);
-        return randomPosition;
+        return GetRandomPositionXY(targetPosition, radius, radius);
     }
 
     public static StringBuilder _stringBuilder = new StringBuilder();
