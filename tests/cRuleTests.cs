@@ -381,9 +381,9 @@ public class cRuleTests
         Assert.Equal("09:59", text);
         cGameUtil.GetTimeToString_ms(0, ref text);
         Assert.Equal("00:00", text);
-        cGameUtil.GetTimeToString_oms(599, ref text);
+        cGameUtil.GetTimeToString_hms(599, ref text);
         Assert.Equal("00:09:59", text);
-        cGameUtil.GetTimeToString_oms(36005, ref text);
+        cGameUtil.GetTimeToString_hms(36005, ref text);
         Assert.Equal("10:00:05", text);
     }
 

@@ -93,7 +93,7 @@ public static class cGameUtil
     /// <param name="minuteEndStr">분단위 글자 이후 문자열</param>
     /// <param name="secondEndStr">초단위 글자 이후 문자열</param>
     /// <param name="outTimeStr">나온 문자열</param>
-    public static void GetTimeToString_oms(int timeSecond, string hourEndStr, string minuteEndStr, string secondEndStr, ref string outTimeStr)
+    public static void GetTimeToString_hms(int timeSecond, string hourEndStr, string minuteEndStr, string secondEndStr, ref string outTimeStr)
     {
         int hourTime = timeSecond / 60 / 60;
         string hourTimeStr = string.Empty;
@@ -118,9 +118,9 @@ public static class cGameUtil
         outTimeStr = _stringBuilder.ToString();
     }
 
-    public static void GetTimeToString_oms(int timeSecond, ref string outTimeStr)
+    public static void GetTimeToString_hms(int timeSecond, ref string outTimeStr)
     {
-        GetTimeToString_oms(timeSecond, ":", ":", string.Empty, ref outTimeStr);
+        GetTimeToString_hms(timeSecond, ":", ":", string.Empty, ref outTimeStr);
     }
 
     private static void GetTimeToString(int time, ref string outTimeStr)

@@ -58,7 +58,7 @@ public class cUI_Main_Lobby : cMonoBehaviourBase
         if (_lbRewardTime == null) return;
 
         string remainTimeString = string.Empty;
-        cGameUtil.GetTimeToString_oms((int)inRemainTime, ref remainTimeString);
+        cGameUtil.GetTimeToString_hms((int)inRemainTime, ref remainTimeString);
         _lbRewardTime.text = remainTimeString;
     }
 
