@@ -33,8 +33,7 @@ namespace Security
                 }
                 xBuff = ms.ToArray();
             }
-            var output = Convert.ToBase64String(xBuff);
-            return output;
+            return Convert.ToBase64String(xBuff);
         }
 
         /// <summary>
