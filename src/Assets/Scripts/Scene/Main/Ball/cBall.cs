@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Page 01
 public class cBall : cMonoBehaviourBase
 {
     #region Property
@@ -50,7 +49,6 @@ public class cBall : cMonoBehaviourBase
         _speed = cExcelDataManager.GameLevelData.ballSpeed;
     }
 
-    // Page 27
     public void LoadBallSkin(int inBallID)
     {
         if(null == _ballColorController)
@@ -68,7 +66,6 @@ public class cBall : cMonoBehaviourBase
         _ballColorController.Load(cExcelDataManager.GetBallData(_ballID).keyName);
     }
 
-    // Page 15
     public void SetBallColorSprite(eCOLOR_TYPE inColorType = eCOLOR_TYPE.NONE)
     {
         if(null == _ballColorController)
@@ -104,7 +101,6 @@ public class cBall : cMonoBehaviourBase
         return _ballSpriteRenderer.sprite;
     }
 
-    // Page 16
     public void Shoot(eDIRECTION_TYPE inDirectionType)
     {
         _shootDirectionType = inDirectionType;
@@ -152,13 +148,11 @@ public class cBall : cMonoBehaviourBase
         shoot_effect.SetRotation(rot);
     }
 
-    // Page 18
     public eCOLOR_TYPE GetColorType()
     {
         return _colorType;
     }
 
-    // Page 29
     public void PlayAnimation(string inAnimationName)
     {
         if(null == _ballAnimator)

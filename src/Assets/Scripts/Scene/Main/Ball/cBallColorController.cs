@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
-// Page 25
 public class cBallColorController
 {
     #region Property

@@ -72,7 +72,6 @@ public class cBallManager : cMonoSingleton<cBallManager>
         return _ball;
     }
 
-    // Page 26
     public void ResetBall(eDIRECTION_TYPE inTargetDirectionType = eDIRECTION_TYPE.NONE)
     {
         // Init, 위치 셋팅
@@ -101,7 +100,6 @@ public class cBallManager : cMonoSingleton<cBallManager>
         _ball.PlayAnimation("Ball_Create");
     }
 
-    // Page 15
     public void Shoot(eDIRECTION_TYPE inDirectionType)
     {
         if(null == _ball)

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Page 19
 public class cBallStateMachine : cStateMachine<cBall>
 {
     public cBallStateMachine(cBall inParent) : base(inParent)

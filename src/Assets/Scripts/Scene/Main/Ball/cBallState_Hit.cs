@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Page 22
 public class cBallState_Hit : cState<cBall>
 {
     public cBallState_Hit(cBall inParent) : base(inParent)

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Page 21
 public class cBallState_Idle : cState<cBall>
 {
     public cBallState_Idle(cBall inParent) : base(inParent)

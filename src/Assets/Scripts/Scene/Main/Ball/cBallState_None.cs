@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Page 20
 public class cBallState_None : cState<cBall>
 {
     public cBallState_None(cBall inParent) : base(inParent)

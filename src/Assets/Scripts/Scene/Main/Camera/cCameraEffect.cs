@@ -34,13 +34,11 @@ public class cCameraEffect : cMonoBehaviourBase
 
     #region Method
 
-    // Page 69-1
     private Vector3 SetScreenTo3D(float x2, float y2, float z)
     {
         return _mainCamera.ScreenToWorldPoint(new Vector3(x2, y2, z));
     }
 
-    // Page 69-2
     private Rect GetBound3D(float z)
     {
         Vector3 bottomLeft = SetScreenTo3D(0, 0, z);
@@ -49,7 +47,6 @@ public class cCameraEffect : cMonoBehaviourBase
         return new Rect(bottomLeft.x, topRight.y, topRight.x - bottomLeft.x, topRight.y - bottomLeft.y);
     }
 
-    // Page 69-3
     private Vector3 FullSizeSprite(Vector3 scale, SpriteRenderer render, Rect bound)
     {
         Vector3 ret = Vector3.zero;
@@ -65,7 +62,6 @@ public class cCameraEffect : cMonoBehaviourBase
         return ret;
     }
 
-    // Page 69
     public void StartCameraEffect(Color inColor, float inFadeTime, float inWaitTime)
     {
         if(null == _sprite)
