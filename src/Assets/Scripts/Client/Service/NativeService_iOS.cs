@@ -44,10 +44,7 @@ namespace BelneLor
 
         public override void LocalPush(LocalPushRequest request)
         {
-            string title = request.title;
-            string message = request.message;
-            int notificationId = request.notificationId;
-            _localPush(title, message, notificationId);
+            _localPush(request.title, request.message, request.notificationId);
         }
 
         public override void AppReview(string identifier)
