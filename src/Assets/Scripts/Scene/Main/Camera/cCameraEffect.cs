@@ -34,9 +34,9 @@ public class cCameraEffect : cMonoBehaviourBase
 
     #region Method
 
-    private Vector3 SetScreenTo3D(float x2, float y2, float z)
+    private Vector3 SetScreenTo3D(float x, float y, float z)
     {
-        return _mainCamera.ScreenToWorldPoint(new Vector3(x2, y2, z));
+        return _mainCamera.ScreenToWorldPoint(new Vector3(x, y, z));
     }
 
     private Rect GetBound3D(float z)
@@ -49,17 +49,13 @@ public class cCameraEffect : cMonoBehaviourBase
 
     private Vector3 FullSizeSprite(Vector3 scale, SpriteRenderer render, Rect bound)
     {
-        Vector3 ret = Vector3.zero;
-
         float x, y, z;
 
         x = scale.x * (bound.size.x / render.bounds.size.x);
         y = scale.y * (bound.size.y / render.bounds.size.y);
         z = 1.0f;
 
-        ret = new Vector3(x, y, z);
-
-        return ret;
+        return new Vector3(x, y, z);
     }
 
     public void StartCameraEffect(Color inColor, float inFadeTime, float inWaitTime)
