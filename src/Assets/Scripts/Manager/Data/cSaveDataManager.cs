@@ -297,10 +297,10 @@ public class cSaveDataManager : cSingleton<cSaveDataManager>
         _stringBuilder.Length = 0;
 
 
-        System.Collections.Generic.Dictionary<int, bool> ballSkinLcokDic = null;
-        cUserInfoData.GetBallSkinLockDataDic(ref ballSkinLcokDic);
+        System.Collections.Generic.Dictionary<int, bool> ballSkinLockDic = null;
+        cUserInfoData.GetBallSkinLockDataDic(ref ballSkinLockDic);
 
-        var enumerator = ballSkinLcokDic.GetEnumerator();
+        var enumerator = ballSkinLockDic.GetEnumerator();
 
         while(enumerator.MoveNext())
         {
@@ -314,7 +314,7 @@ public class cSaveDataManager : cSingleton<cSaveDataManager>
 
 
 
-        ballSkinLcokDic = null;
+        ballSkinLockDic = null;
     }
 
 
