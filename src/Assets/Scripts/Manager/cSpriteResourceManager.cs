@@ -231,13 +231,13 @@ public class cSpriteResourceManager : cSingleton<cSpriteResourceManager>
     /// <summary>
     /// 응원 스프라이트 로드 콜백
     /// </summary>
-    /// <param name="inCheerImageDataIdx">응원 이미지 데이터 인덱스</param>
+    /// <param name="inCheerImageDataID">응원 이미지 데이터 아이디</param>
     /// <param name="inSprite">로드된 스프라이트</param>
-    private void LoadCheerSpriteCallback(int inCheerImageDataIdx, Sprite inSprite)
+    private void LoadCheerSpriteCallback(int inCheerImageDataID, Sprite inSprite)
     {
-        if (_cheerSpriteDic.ContainsKey(inCheerImageDataIdx) == false)
+        if (_cheerSpriteDic.ContainsKey(inCheerImageDataID) == false)
         {
-            _cheerSpriteDic.Add(inCheerImageDataIdx, inSprite);
+            _cheerSpriteDic.Add(inCheerImageDataID, inSprite);
         }
 
 
