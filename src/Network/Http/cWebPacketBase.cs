@@ -46,8 +46,7 @@ public class cWebPacketReqBase
 
     public string GetHttpData()
     {
-        var httpData = JsonUtility.ToJson(this);
-        return httpData;
+        return JsonUtility.ToJson(this);
     }
 }
 
