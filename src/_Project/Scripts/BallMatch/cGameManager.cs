@@ -577,16 +577,16 @@ public class cGameStateMachine : cStateMachine<cGameManager>
     public cGameStateMachine(cGameManager inParent) : base(inParent)
     {
         if(_stateArray == null) {
-            _stateArray = new cState<cGameManager>[8];
+            _stateArray = new cState<cGameManager>[(int)eGAME_STATE.MAX];
         }
 
-        _stateArray[0] = new cGameState_None(inParent);
-        _stateArray[1] = new cGameState_Standby(inParent);
-        _stateArray[2] = new cGameState_Input(inParent);
-        _stateArray[3] = new cGameState_Play(inParent);
-        _stateArray[4] = new cGameState_Create(inParent);
-        _stateArray[5] = new cGameState_Clear(inParent);
-        _stateArray[6] = new cGameState_Result(inParent);
-        _stateArray[7] = new cGameState_Fail(inParent);
+        _stateArray[(int)eGAME_STATE.NONE] = new cGameState_None(inParent);
+        _stateArray[(int)eGAME_STATE.STANDBY] = new cGameState_Standby(inParent);
+        _stateArray[(int)eGAME_STATE.INPUT] = new cGameState_Input(inParent);
+        _stateArray[(int)eGAME_STATE.PLAY] = new cGameState_Play(inParent);
+        _stateArray[(int)eGAME_STATE.CREATE] = new cGameState_Create(inParent);
+        _stateArray[(int)eGAME_STATE.CLEAR] = new cGameState_Clear(inParent);
+        _stateArray[(int)eGAME_STATE.RESULT] = new cGameState_Result(inParent);
+        _stateArray[(int)eGAME_STATE.FAIL] = new cGameState_Fail(inParent);
     }
 }
