@@ -79,10 +79,10 @@ public class cGameManager : cSingleton<cGameManager>
         }
     }
 
-    private eDIRECTION_TYPE GetMoveDirectionType(Vector3 inDragPosition)
+    private eDIRECTION_TYPE GetMoveDirectionType(Vector3 inDragVector)
     {
         // 드래그 벡터의 각도를 계산
-        float angle = Mathf.Atan2(inDragPosition.y, inDragPosition.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(inDragVector.y, inDragVector.x) * Mathf.Rad2Deg;
 
         eDIRECTION_TYPE dirType = eDIRECTION_TYPE.NONE;
         if(angle > -135f && angle < -45f){
