@@ -112,9 +112,9 @@ public class cKeeper : cMonoBehaviourBase
         _keeperColorImageDic.Add(inColorType, keeperColorImageInfo);
     }
 
-    public void Init( eCOLOR_TYPE _inKeeperColorType )
+    public void Init( eCOLOR_TYPE inKeeperColorType )
     {        
-        _colorType = _inKeeperColorType;
+        _colorType = inKeeperColorType;
         
         _keeperColorImageDic.TryGetValue(_colorType, out _curKeeperColorImageInfo);
 
@@ -147,14 +147,14 @@ public class cKeeper : cMonoBehaviourBase
         return _keeperHp;
     }
 
-    private void SetEnableHp( bool isEnable )
+    private void SetEnableHp( bool inIsEnable )
     {
         if (_keeperHpUI == null)
         {
             return;
         }
 
-        _keeperHpUI.SetActive(isEnable);
+        _keeperHpUI.SetActive(inIsEnable);
     }
 
     //  -----------------------------------------------
