@@ -182,19 +182,19 @@ public class cKeeper : cMonoBehaviourBase
         SetHp(nextHp);
 
         // update score
-        int inComboCount = 0;
+        int comboCount = 0;
         if (cSingleton<cGameManager>.Instance.IsCombo())
         {
             cInGameInfoData.IncreaseComboCount();
-            inComboCount = cInGameInfoData.GetComboCount();
+            comboCount = cInGameInfoData.GetComboCount();
         }
         else
         {
             cInGameInfoData.SetComboCount(0);
-            inComboCount = 1;
+            comboCount = 1;
         } 
         
-        int nextScore = cInGameInfoData.GetScore() + inComboCount;
+        int nextScore = cInGameInfoData.GetScore() + comboCount;
         cSingleton<cGameManager>.Instance.SetGameScore( nextScore, cInGameInfoData.GetComboCount() );
         cSingleton<cGameManager>.Instance.IncreaseGamePlayTime( cExcelDataManager.GameLevelData.timerChargePerKeeper );
 
