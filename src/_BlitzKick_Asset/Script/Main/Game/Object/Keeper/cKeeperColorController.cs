@@ -57,8 +57,7 @@ public class cKeeperColorController
     {
         int randomIndex = Random.Range(0, _colorCount);
 
-        eCOLOR_TYPE findType = _colorAssignArray[randomIndex];        
-        return findType;
+        return _colorAssignArray[randomIndex];
     }
 
     public eCOLOR_TYPE GetIndexToKeeperColor( int inIndex )
