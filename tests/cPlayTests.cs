@@ -39,6 +39,7 @@ public class cPlayTests
     {
         using var game = new cGame();
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+        Assert.Equal(eSceneID.GameScene, cSceneManager.Instance.GetCurSceneID());
         Assert.True(NativePluginProxy.Instance.IsInitialized());
         Assert.Contains("[Facebook] ActivateApp", game.Output);
         // the logo fades in, stays 2 s and fades out before the scene changes

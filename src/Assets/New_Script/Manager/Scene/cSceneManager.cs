@@ -20,6 +20,8 @@ public class cSceneManager : cMonoSingleton<cSceneManager>
 
 	public void ChangeScene(eSceneID inSceneID, LoadSceneMode inLoadSceneMode = LoadSceneMode.Single)
     {
+		_prevSceneID = _curSceneID;
+		_curSceneID = inSceneID;
 		if (_curSceneID != eSceneID.NONE && _curSceneID == _prevSceneID)
         {
 			return;
