@@ -55,6 +55,11 @@ public class cPlayTests
         var cheer = cSpriteResourceManager.Instance.GetCheerSprite(1);
         Assert.NotSame(Resources.Load<Sprite>("Cheer/Cheer_01").texture, cheer.texture);
         Assert.Equal(256, cheer.texture.width);
+        // a sub texture that fits leaves the main texture's pixels beside it as they were
+        var subTexture = new Texture2D(2, 2);
+        subTexture.SetPixels(Enumerable.Repeat(Color.black, 4).ToArray());
+        var merged = cUnityUtil.MergeTextures(new Texture2D(4, 4), subTexture, 1, 1);
+        Assert.Equal((Color.black, new Texture2D(4, 4).GetPixel(3, 3)), (merged.GetPixel(2, 2), merged.GetPixel(3, 3)));
         Assert.NotEmpty(cUserInfoData.GetUserID());
         Assert.Contains("/login", game.Output);
         Assert.Equal(eMAIN_STATE.LOBBY, cMainManager.Instance.GetCurStateKey());

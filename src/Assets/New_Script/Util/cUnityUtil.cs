@@ -97,7 +97,7 @@ public static class cUnityUtil
 	{
 		Vector3 min = SetScreenTo3D (camera, 0, 0, z);
 		Vector3 max = SetScreenTo3D (camera, camera.pixelWidth, camera.pixelHeight, z);
-		return new Rect (min.x, max.y, max.x - min.x, max.y - min.y);
+		return new Rect (min.x, min.y, max.x - min.x, max.y - min.y);
 	}
 
 	public static Vector3 FullSizeSprite (Vector3 scale, SpriteRenderer render, Rect bound)
@@ -127,7 +127,7 @@ public static class cUnityUtil
 				mainTextureColor = inMainTexture.GetPixel(x, y);
 				subTextureColor = Color.white;
 				subTextureColor.a = 0.0f;
-				if (x >= inSubTextureStartPosX && y >= inSubTextureStartPosY && targetX <= inSubTexture.width && targetY <= inSubTexture.height)
+				if (x >= inSubTextureStartPosX && y >= inSubTextureStartPosY && targetX < inSubTexture.width && targetY < inSubTexture.height)
 				{
 					subTextureColor = inSubTexture.GetPixel(targetX, targetY);
 				}

@@ -44,7 +44,7 @@ public class cCameraEffect : cMonoBehaviourBase
         Vector3 bottomLeft = SetScreenTo3D(0, 0, z);
         Vector3 topRight = SetScreenTo3D(_mainCamera.pixelWidth, _mainCamera.pixelHeight, z);
 
-        return new Rect(bottomLeft.x, topRight.y, topRight.x - bottomLeft.x, topRight.y - bottomLeft.y);
+        return new Rect(bottomLeft.x, bottomLeft.y, topRight.x - bottomLeft.x, topRight.y - bottomLeft.y);
     }
 
     private Vector3 FullSizeSprite(Vector3 scale, SpriteRenderer render, Rect bound)
