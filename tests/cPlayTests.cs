@@ -110,6 +110,19 @@ public class cPlayTests
         Assert.Equal(1, cInGameInfoData.GetScore());
         Assert.True(afterFail < before, "an empty goal costs time");
         Assert.Contains("snapshot Play", game.Show());
+
+        // a flash started while one fades runs its full time; a shake stays around the camera's place
+        cCameraManager.Instance.StartCameraEffect(Color.black, 0.3f, 0f);
+        game.Run("wait 0.2");
+        cCameraManager.Instance.StartCameraEffect(Color.black, 0.3f, 0f);
+        game.Run("wait 0.2");
+        Assert.True(Active<cCameraEffect>() != null, "the second flash still fades");
+        cCameraManager.Instance.StartCameraShake(1f, 0.5f);
+        for (int i = 0; i < 20; i++)
+        {
+            game.Run("frames 1");
+            Assert.True((Camera.main.transform.localPosition - new Vector3(0, 0, -10)).magnitude <= 1f, "the camera drifted");
+        }
     }
 
     [Fact]

@@ -43,7 +43,7 @@ public class cCameraShake : cMonoBehaviourBase
 
     private void UpdateShakePosition()
     {
-        Vector3 shakePos = _camera.transform.localPosition + (Random.insideUnitSphere * _shakeAmount);
+        Vector3 shakePos = m_OriginalPos + (Random.insideUnitSphere * _shakeAmount);
         _camera.transform.localPosition = shakePos;
     }
 

@@ -73,6 +73,7 @@ public class cCameraEffect : cMonoBehaviourBase
 
         SetActive(true);
 
+        StopAllCoroutines();
         StartCoroutine(FadeIn());
     }
 
