@@ -236,9 +236,16 @@ public class cPlayTests
         Assert.Equal(3, cUserInfoData.GetFlagID());
         Assert.Null(Active<cUI_TeamName>());
 
+        // a better player without a country: the rows shown again lose the last flag
+        using var http = new System.Net.Http.HttpClient();
+        foreach (var packet in new cWebPacketReqBase[] { new cPacketReqLogin("tokenz", "z"), new cPacketReqGetRanking("tokenz", "z") { score = 99 } })
+            http.PostAsync(Environment.GetEnvironmentVariable("COLORSOCCER_SERVER") + packet.GetUrl(), new System.Net.Http.StringContent(packet.GetHttpData())).Result.Dispose();
         game.Run("click cUI_Ranking.BackClick", "click cUI_Main.Click_Ranking");
         Assert.NotNull(Active<cUI_Ranking>());
         Assert.Null(Active<cUI_Country>());
+        screen = game.Show();
+        Assert.Contains("RankTop_1/flagSprite [UI2DSprite] - ", screen);
+        Assert.Contains("cUI_RankingItem(Clone)/flagSprite [UI2DSprite] - ", screen);
     }
 
     [Fact]

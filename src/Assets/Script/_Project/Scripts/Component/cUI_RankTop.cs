@@ -21,6 +21,7 @@ public class cUI_RankTop : cMonoBehaviourBase
         _nameLabel.text    = inRankingData.profile.nickname;
         _scoreLabel.text   = inRankingData.score.ToString();
 
+        _flagSprite.sprite2D = null;
         int         flagID = inRankingData.profile.country;
         if (flagID != 0)
         {

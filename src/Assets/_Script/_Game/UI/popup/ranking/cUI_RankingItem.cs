@@ -24,6 +24,7 @@ public class cUI_RankingItem : cMonoBehaviourBase
         _rankLabel.text = inRankingData.rank.ToString();
         _nameLabel.text = inRankingData.profile.nickname;
         _scoreLabel.text = inRankingData.score.ToString();
+        _flagSprite.sprite2D = null;
         int tempFlagID = inRankingData.profile.country;
         if (tempFlagID != 0)
         {
