@@ -256,6 +256,9 @@ public class cPlayTests
         Assert.Null(Active<cUI_Ranking>());
         game.Run("key escape");
         Assert.Contains("Are you sure you want to quit the game?", game.Show());
+        // popups closed by their own buttons leave nothing for Escape to close
+        game.Run("click cUI_CommonPopup.NoClick", "click cUI_Main.Click_Setting", "click cUI_Option.BackClick", "key escape");
+        Assert.Contains("Are you sure you want to quit the game?", game.Show());
         game.Run("click cUI_CommonPopup.YesClick");
         Assert.True(EngineLoop.QuitRequested);
     }

@@ -109,7 +109,7 @@ public class cUIManagerBase<T> : cMonoSingleton<T> where T : cUIManagerBase<T>
             _uiDic[inUIKey].OnInit();
         }
 
-        if (_uiDic[inUIKey].PopupType == eUI_POPUP_TYPE.SUB)
+        if (_uiDic[inUIKey].PopupType == eUI_POPUP_TYPE.SUB && _subPopupStack.Contains(inUIKey) == false)
             _subPopupStack.Push(inUIKey);
 
         return _uiDic[inUIKey];
@@ -139,6 +139,9 @@ public class cUIManagerBase<T> : cMonoSingleton<T> where T : cUIManagerBase<T>
     {
         if (_uiDic.ContainsKey(inUIKey) == false)
             return;
+
+        if (_subPopupStack.Count > 0 && _subPopupStack.Peek() == inUIKey)
+            _subPopupStack.Pop();
 
         _uiDic[inUIKey].OnRemove();
         _uiDic[inUIKey].SetActive(false);
