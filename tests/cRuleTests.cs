@@ -94,6 +94,14 @@ public class cRuleTests
         Assert.Equal(eMAIN_STATE.LOBBY, cMainManager.Instance.GetCurStateKey());
         game.Run("drag 360 640 360 600"); // 40 px = inputSize 20 * 2: not beyond it
         Assert.Equal(eMAIN_STATE.LOBBY, cMainManager.Instance.GetCurStateKey());
+        // a touch lifted over a popup that opened under the finger ends the input all the same
+        Input.SetTouches(new Touch { position = new Vector2(360, 640), phase = TouchPhase.Began });
+        game.Run("frames 1", "key escape");
+        Input.SetTouches(new Touch { position = new Vector2(360, 640), phase = TouchPhase.Ended });
+        game.Run("frames 1");
+        Input.SetTouches();
+        Assert.Equal(eGAME_STATE.STANDBY, cGameManager.Instance.GetCurStateKey());
+        game.Run("click cUI_CommonPopup.NoClick");
         game.Run("drag 360 640 360 599");
         Assert.Equal(eMAIN_STATE.GAME, cMainManager.Instance.GetCurStateKey());
     }

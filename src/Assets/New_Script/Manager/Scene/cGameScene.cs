@@ -59,8 +59,8 @@ public class cGameScene : cSceneBase
 
 	private void OnInputTouchEnd(Vector3 inInputPosition)
 	{
-		if (_uiManager.IsUIRaycast(inInputPosition)) return;
 		cSingleton<cGameManager>.Instance.SetInputStart(false);
+		if (_uiManager.IsUIRaycast(inInputPosition)) return;
 	}
 	
 	private void OnEscapeEvent()
