@@ -60,7 +60,6 @@ public class cGameScene : cSceneBase
 	private void OnInputTouchEnd(Vector3 inInputPosition)
 	{
 		cSingleton<cGameManager>.Instance.SetInputStart(false);
-		if (_uiManager.IsUIRaycast(inInputPosition)) return;
 	}
 	
 	private void OnEscapeEvent()
