@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using BelneLor;
 using UnityEngine;
@@ -58,8 +59,9 @@ public class cPlayTests
         // a sub texture that fits leaves the main texture's pixels beside it as they were
         var subTexture = new Texture2D(2, 2);
         subTexture.SetPixels(Enumerable.Repeat(Color.black, 4).ToArray());
-        var merged = cUnityUtil.MergeTextures(new Texture2D(4, 4), subTexture, 1, 1);
-        Assert.Equal((Color.black, new Texture2D(4, 4).GetPixel(3, 3)), (merged.GetPixel(2, 2), merged.GetPixel(3, 3)));
+        var mainTexture = new Texture2D(4, 4);
+        var merged = cUnityUtil.MergeTextures(mainTexture, subTexture, 1, 1);
+        Assert.Equal((Color.black, mainTexture.GetPixel(3, 3)), (merged.GetPixel(2, 2), merged.GetPixel(3, 3)));
         Assert.NotEmpty(cUserInfoData.GetUserID());
         Assert.Contains("/login", game.Output);
         Assert.Equal(eMAIN_STATE.LOBBY, cMainManager.Instance.GetCurStateKey());
@@ -237,9 +239,9 @@ public class cPlayTests
         Assert.Null(Active<cUI_TeamName>());
 
         // a better player without a country: the rows shown again lose the last flag
-        using var http = new System.Net.Http.HttpClient();
+        using var http = new HttpClient();
         foreach (var packet in new cWebPacketReqBase[] { new cPacketReqLogin("tokenz", "z"), new cPacketReqGetRanking("tokenz", "z") { score = 99 } })
-            http.PostAsync(Environment.GetEnvironmentVariable("COLORSOCCER_SERVER") + packet.GetUrl(), new System.Net.Http.StringContent(packet.GetHttpData())).Result.Dispose();
+            http.PostAsync(Environment.GetEnvironmentVariable("COLORSOCCER_SERVER") + packet.GetUrl(), new StringContent(packet.GetHttpData())).Result.Dispose();
         game.Run("click cUI_Ranking.BackClick", "click cUI_Main.Click_Ranking");
         Assert.NotNull(Active<cUI_Ranking>());
         Assert.Null(Active<cUI_Country>());
